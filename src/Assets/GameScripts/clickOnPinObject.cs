@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class clickOnPinObject : MonoBehaviour
+{
+	public int thisPinNum;
+
+	public virtual void IDthisPin(int num)
+	{
+		thisPinNum = num;
+	}
+
+	public clickOnPinObject()
+	{
+	}
+} // class clickOnPinObject
