@@ -1757,10 +1757,35 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void HidePenChips()
 	{
+		SlideChip (penChipRed, penChipRedRetina, 0, "AnimateRedPenPixelInset");
+		SlideChip (penChipGreen, penChipGreenRetina, 0, "AnimateGreenPenPixelInset");
+		SlideChip (penChipBlue, penChipBlueRetina, 0, "AnimateBluePenPixelInset");
+		SlideChip (penChipBlack, penChipBlackRetina, 0, "AnimateBlackPenPixelInset");
 	}
 	
 	public virtual void ShowPenChips()
 	{
+		SlideChip (penChipRed, penChipRedRetina, 1, "AnimateRedPenPixelInset");
+		SlideChip (penChipGreen, penChipGreenRetina, 2, "AnimateGreenPenPixelInset");
+		SlideChip (penChipBlue, penChipBlueRetina, 3, "AnimateBluePenPixelInset");
+		SlideChip (penChipBlack, penChipBlackRetina, 4, "AnimateBlackPenPixelInset");
+	}
+	
+	public virtual void SlideChip(GUITexture chip, GUITexture chipRetina, int place, string onupdate)
+	{
+		int num = 0x26;
+		if (init.retinaDisplay)
+		{
+			chip = chipRetina;
+			num = 0x4c;
+		}
+		Hashtable levelScaleUp;
+		Hashtable hashtable = new Hashtable();
+		((System.Collections.Hashtable)hashtable).Add ("from", new Vector2 (chip.pixelInset.x, chip.pixelInset.y));
+		((System.Collections.Hashtable)hashtable).Add ("to", new Vector2 (num + place * chip.pixelInset.width, chip.pixelInset.y));
+		((System.Collections.Hashtable)hashtable).Add ("time", 0.25f);
+		((System.Collections.Hashtable)hashtable).Add ("onupdate", onupdate);
+		iTween.ValueTo(gameObject, levelScaleUp = hashtable);
 	}
 	
 	public virtual void AnimateRedPenPixelInset(Vector2 pixelInset)
@@ -1797,10 +1822,16 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void HidePinChips()
 	{
+		SlideChip (pinChipRed, pinChipRedRetina, 0, "AnimateRedPinPixelInset");
+		SlideChip (pinChipGreen, pinChipGreenRetina, 0, "AnimateGreenPinPixelInset");
+		SlideChip (pinChipPurple, pinChipPurpleRetina, 0, "AnimatePurplePinPixelInset");
 	}
 	
 	public virtual void ShowPinChips()
 	{
+		SlideChip (pinChipRed, pinChipRedRetina, 1, "AnimateRedPinPixelInset");
+		SlideChip (pinChipGreen, pinChipGreenRetina, 2, "AnimateGreenPinPixelInset");
+		SlideChip (pinChipPurple, pinChipPurpleRetina, 3, "AnimatePurplePinPixelInset");
 	}
 	
 	public virtual void AnimateRedPinPixelInset(Vector2 pixelInset)
