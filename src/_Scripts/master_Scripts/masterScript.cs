@@ -719,6 +719,8 @@ public class masterScript : MonoBehaviour
 					object item = enumerator.Current;
 					if(!(item is GameObject)) item = Boo.Lang.Runtime.RuntimeServices.Coerce(item, typeof(GameObject));
 					GameObject currentPin = (GameObject)item;
+					if (currentPin == null)
+						continue;
 					pinsPosition.Add (currentPin.transform.position);
 					pinsRotation.Add (currentPin.transform.rotation);
 					pinsMaterialName.Add (currentPin.renderer.material.mainTexture.ToString ());
@@ -730,6 +732,8 @@ public class masterScript : MonoBehaviour
 					object item = enumerator1.Current;
 					if(!(item is GUIText)) item = Boo.Lang.Runtime.RuntimeServices.Coerce(item, typeof(GUIText));
 					GUIText labelText= (GUIText)item;
+					if (labelText == null)
+						continue;
 				
 					pinsLabelText.Add (labelText.text);
 				}
