@@ -33,4 +33,37 @@ public class StartTests : AppTest
 		Assert.Equal("Nasal bone", Assert.Single(m.labels).text);
 		Assert.Single(output.ToString().Split('\n'), l => l.StartsWith("justomics: LogCustom Screen Res: 1024 X 768"));
 	}
+
+	[Fact]
+	public void J2_RetinaScreenUsesTheRetinaGui()
+	{
+		Start(2048);
+		Assert.True(m.GUI2048.active);
+		Assert.False(m.GUI1024.active);
+		Assert.Equal(2, m.retinaScale);
+		Assert.Same(m.saveBtnRetina, m.saveBtn);
+		Assert.Same(m.slotText1Retina, m.slotText1);
+		Assert.All(new[] { m.penChipRedRetina, m.penChipBlackRetina, m.pinChipPurpleRetina }, c => Assert.Equal(0x4c, c.pixelInset.x));
+		Run("send ClickedOnViewBtn");
+		Assert.True(m.viewPopupRetina.active);
+		Run("tap View 2");
+		Assert.Equal(2, masterScript.currentModelView);
+		Assert.False(m.viewPopupRetina.active);
+	}
+
+	[Fact]
+	public void J22_PauseStoresTheWorkAndClosesTheKeyboard()
+	{
+		Start();
+		Run("send ClickedOnPen", "drag 450 400 600 420", "send ClickedOnPin", "click 560 300", "pause");
+		Assert.False(iPhoneKeyboard.current.active);
+		Assert.Equal(m.lines.Count, PlayerPrefs.GetInt("Slot -1 Number of Lines"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Slot -1 Number of Pins"));
+		Assert.Equal("empty slot 1", PlayerPrefs.GetString("Slot 1 Name"));
+		Assert.Equal(0, PlayerPrefs.GetInt("isDark"));
+		int lines = m.lines.Count;
+		Start();
+		Assert.Equal(lines, m.lines.Count);
+		Assert.Single(m.pins);
+	}
 }
