@@ -343,7 +343,7 @@ public class Host
 		Console.WriteLine("mode: " + init.mode + "; view: " + masterScript.currentModelView + "; pen: " + master.currentPenColor + "; pin: " + master.currentPinColor);
 		GUITexture[] penChips = retina ? new[] { master.penChipRedRetina, master.penChipGreenRetina, master.penChipBlueRetina, master.penChipBlackRetina } : new[] { master.penChipRed, master.penChipGreen, master.penChipBlue, master.penChipBlack };
 		GUITexture[] pinChips = retina ? new[] { master.pinChipRedRetina, master.pinChipGreenRetina, master.pinChipPurpleRetina } : new[] { master.pinChipRed, master.pinChipGreen, master.pinChipPurple };
-		Console.WriteLine("pen chips x: " + string.Join(" ", penChips.Select(c => c.pixelInset.x)) + "; pin chips x: " + string.Join(" ", pinChips.Select(c => c.pixelInset.x)));
+		Console.WriteLine("pen chips x: " + string.Join(" ", penChips.Select(c => c.pixelInset.x.ToString("F0"))) + "; pin chips x: " + string.Join(" ", pinChips.Select(c => c.pixelInset.x.ToString("F0"))));
 		Console.WriteLine("background: " + master.backMaterial.mainTexture.name);
 		Console.WriteLine("lines: " + master.lines.Count + " (" + string.Join(" ", master.lines.Select(l => l.material.name)) + ")");
 		for (int i = 0; i < master.pins.Count; i++)
