@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 public class Host
 {
 	public masterScript master;
-	public Dictionary<string, Object> scene = new Dictionary<string, Object>();
+	Dictionary<string, Object> scene = new Dictionary<string, Object>();
 	GameObject gui1024;
 	GameObject gui2048;
 
@@ -74,8 +74,9 @@ public class Host
 		// The pin template, and the anatomy pins of each view (the occipital bone behind the skull).
 		Pin("pin", null, Vector3.zero).AddComponent<Renderer>().materials = new[] { new Material { name = "pinMaterial" } };
 		GameObject pinsMaster = Add("defaultPinsMaster", Add("defaultPinObj", null, Vector3.zero), Vector3.zero);
-		Anatomy("Nasal bone", Add("pinsComplete", pinsMaster, Vector3.zero), new Vector3(0.3f, 0.2f, -2.15f));
-		Anatomy("Occipital bone", (GameObject)scene["pinsComplete"], new Vector3(0.5f, 0.5f, 2.8f));
+		GameObject pinsComplete = Add("pinsComplete", pinsMaster, Vector3.zero);
+		Anatomy("Nasal bone", pinsComplete, new Vector3(0.3f, 0.2f, -2.15f));
+		Anatomy("Occipital bone", pinsComplete, new Vector3(0.5f, 0.5f, 2.8f));
 		Anatomy("Parietal bone", Add("pinsLeft", pinsMaster, Vector3.zero), new Vector3(-1, 1, -2.15f));
 		Anatomy("Temporal bone", Add("pinsRight", pinsMaster, Vector3.zero), new Vector3(1, 0.3f, -2.15f));
 		Anatomy("Maxilla", Add("pinsTrans", pinsMaster, Vector3.zero), new Vector3(0.5f, -0.3f, -2.15f));

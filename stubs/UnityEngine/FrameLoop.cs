@@ -18,7 +18,6 @@ namespace UnityEngine
 			objects.Clear();
 			behaviours.Clear();
 			pressed = null;
-			Time.time = 0;
 			Input.mouseHeld = false;
 			Input.keysHeld.Clear();
 			Input.EndFrame();
@@ -66,7 +65,6 @@ namespace UnityEngine
 					Call(b, "LateUpdate");
 			}
 			Input.EndFrame();
-			Time.time += Time.deltaTime;
 		}
 
 		// Sends a message to every active object, as Unity does for OnApplicationPause and OnApplicationQuit.

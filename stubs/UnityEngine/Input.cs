@@ -39,7 +39,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime = 1 / 60f;
-		public static float time;
 	}
 
 	public static class Debug

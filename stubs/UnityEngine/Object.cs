@@ -185,8 +185,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 
 		public Transform transform { get { return gameObject.transform; } }
-		public Renderer renderer { get { return gameObject.renderer; } }
-		public Collider collider { get { return gameObject.collider; } }
 		public GUIText guiText { get { return gameObject.guiText; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 
