@@ -310,7 +310,7 @@ public class Host
 		MethodInfo method = words.Length == 0 ? null : typeof(masterScript).GetMethods().FirstOrDefault(m => m.Name == words[0] && m.GetParameters().Length == words.Length - 1);
 		if (method == null)
 		{
-			Console.WriteLine("masterScript has no method '" + string.Join(" ", words) + "' with " + Math.Max(words.Length - 1, 0) + " arguments");
+			Console.WriteLine("masterScript has no method '" + words.FirstOrDefault() + "' taking " + Math.Max(words.Length - 1, 0) + " argument(s)");
 			return;
 		}
 		object[] args = new object[words.Length - 1];
@@ -322,7 +322,7 @@ public class Host
 				args[i] = Convert.ChangeType(words[i + 1], type == typeof(object) ? typeof(string) : type, CultureInfo.InvariantCulture);
 			}
 		}
-		catch (FormatException)
+		catch (Exception e) when (e is FormatException || e is OverflowException)
 		{
 			Console.WriteLine("bad argument for " + words[0] + ": " + string.Join(" ", words.Skip(1)));
 			return;
