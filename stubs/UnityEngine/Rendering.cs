@@ -87,7 +87,7 @@ namespace UnityEngine
 	// A perspective camera looking along its transform's forward.
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
+		const float fieldOfView = 60;
 
 		public static Camera main
 		{
