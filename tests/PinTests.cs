@@ -102,6 +102,20 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
+	public void J15_AfterDeletingAPinDrawingWithLabelsOnStillWorks()
+	{
+		Start();
+		Drop("450 420", "Frontal bone");
+		Drop("580 300", "Mandible");
+		Rect delete = m.deleteBtns[0].pixelInset;
+		Run(FormattableString.Invariant($"click {delete.x + 24} {delete.y + 24}"));
+		Run("send ClickedOnLabelBtn", "send ClickedOnPen", "drag 450 400 600 420");
+		Assert.NotEmpty(m.lines);
+		Run("send ClickedOnPen", "click 580 300");
+		Assert.False(m.labels[1].enabled);
+	}
+
+	[Fact]
 	public void J16_OnePinClearsAtOnce()
 	{
 		Start();

@@ -1515,6 +1515,8 @@ public class masterScript : MonoBehaviour
 			BoxCollider pinCollider;
 			for (; i < pins.Count; i++)
 			{
+				if (pins[i] == null)
+					continue;
 				pinCollider = null;
 				pinCollider = (BoxCollider)pins[i].collider;
 				pinCollider.size = new Vector3(0, 0, 0);
@@ -1538,6 +1540,8 @@ public class masterScript : MonoBehaviour
 			BoxCollider pinCollider;
 			for (; i < pins.Count; i++)
 			{
+				if (pins[i] == null)
+					continue;
 				pinCollider = null;
 				pinCollider = (BoxCollider)pins[i].collider;
 				pinCollider.size = new Vector3(0.3f, 0.5f, 0.3f);
