@@ -212,7 +212,7 @@ public class Host
 	// Runs one command in frames; false once the app has quit.
 	public bool Run(string line)
 	{
-		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 			return true;
 		string rest = line.Trim().Substring(words[0].Length).Trim();

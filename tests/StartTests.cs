@@ -14,6 +14,8 @@ public class StartTests : AppTest
 		Assert.Equal(1, masterScript.currentModelView);
 		Assert.Same(m.darkTexture, m.backMaterial.mainTexture);
 		Assert.Contains("justomics: View", output.ToString());
+		Run("\t", "\tsend ClickedOnViewBtn");
+		Assert.True(m.viewPopup.active);
 	}
 
 	[Fact]
