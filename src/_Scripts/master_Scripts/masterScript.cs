@@ -290,48 +290,27 @@ public class masterScript : MonoBehaviour
 			btnPinSelRetina.SetActiveRecursively (false);
 			btnLabelSelRetina.SetActiveRecursively (false);
 	
-			int num = 0x4c;
 			Rect pixelInset = penChipRedRetina.pixelInset;
-			float x;
-			pixelInset.x = (x = num);
-			Rect rect;
-			penChipRedRetina.pixelInset = (rect = pixelInset);
-			int num1 = 0x4c;
+			pixelInset.x = 76;
+			penChipRedRetina.pixelInset = pixelInset;
 			Rect rect1 = penChipGreenRetina.pixelInset;
-			float x1;
-			rect1.x = (x1 = num1);
-			Rect rect2;
-			penChipGreenRetina.pixelInset = (rect2 = rect1);
-			int num2 = 0x4c;
+			rect1.x = 76;
+			penChipGreenRetina.pixelInset = rect1;
 			Rect rect3 = penChipBlueRetina.pixelInset;
-			float x2;
-			rect3.x = (x2 = num2);
-			Rect rect4;
-			penChipBlueRetina.pixelInset = (rect4 = rect3);
-			int num3 = 0x4c;
+			rect3.x = 76;
+			penChipBlueRetina.pixelInset = rect3;
 			Rect rect5 = penChipBlackRetina.pixelInset;
-			float x3;
-			rect5.x = (x3 = num3);
-			Rect rect6;
-			penChipBlackRetina.pixelInset = (rect6 = rect5);
-			int num4 = 0x4c;
+			rect5.x = 76;
+			penChipBlackRetina.pixelInset = rect5;
 			Rect rect7 = pinChipRedRetina.pixelInset;
-			float x4;
-			rect7.x = (x4 = num4);
-			Rect rect8;
-			pinChipRedRetina.pixelInset = (rect8 = rect7);
-			int num5 = 0x4c;
+			rect7.x = 76;
+			pinChipRedRetina.pixelInset = rect7;
 			Rect rect9 = pinChipGreenRetina.pixelInset;
-			float x5;
-			rect9.x = (x5 = num5);
-			Rect rect10;
-			pinChipGreenRetina.pixelInset = (rect10 = rect9);
-			int num6 = 0x4c;
+			rect9.x = 76;
+			pinChipGreenRetina.pixelInset = rect9;
 			Rect rect11 = pinChipPurpleRetina.pixelInset;
-			float x6;
-			rect11.x = (x6 = num6);
-			Rect rect12;
-			pinChipPurpleRetina.pixelInset = (rect12 = rect11);
+			rect11.x = 76;
+			pinChipPurpleRetina.pixelInset = rect11;
 			btnUndoRetina.SetActiveRecursively (false);
 			viewPopupRetina.SetActiveRecursively (false);
 			settingsPopupRetina.SetActiveRecursively (false);
@@ -352,48 +331,27 @@ public class masterScript : MonoBehaviour
 			btnPinSel.SetActiveRecursively (false);
 			btnLabelSel.SetActiveRecursively (false);
 	
-			int num7 = 0x26;
 			Rect pixelInset1 = penChipRed.pixelInset;
-			float x7;
-			pixelInset1.x = (x7 = num7);
-			Rect rect13;
-			penChipRed.pixelInset = (rect13 = pixelInset1);
-			int num8 = 0x26;
+			pixelInset1.x = 38;
+			penChipRed.pixelInset = pixelInset1;
 			Rect rect14 = penChipGreen.pixelInset;
-			float x8;
-			rect14.x = (x8 = num8);
-			Rect rect15;
-			penChipGreen.pixelInset = (rect15 = rect14);
-			int num9 = 0x26;
+			rect14.x = 38;
+			penChipGreen.pixelInset = rect14;
 			Rect rect16 = penChipBlue.pixelInset;
-			float x9;
-			rect16.x = (x9 = num9);
-			Rect rect17;
-			penChipBlue.pixelInset = (rect17 = rect16);
-			int num10 = 0x26;
+			rect16.x = 38;
+			penChipBlue.pixelInset = rect16;
 			Rect rect18 = penChipBlack.pixelInset;
-			float x10;
-			rect18.x = (x10 = num10);
-			Rect rect19;
-			penChipBlack.pixelInset = (rect19 = rect18);
-			int num11 = 0x26;
+			rect18.x = 38;
+			penChipBlack.pixelInset = rect18;
 			Rect rect20 = pinChipRed.pixelInset;
-			float x11;
-			rect20.x = (x11 = num11);
-			Rect rect21;
-			pinChipRed.pixelInset = (rect21 = rect20);
-			int num12 = 0x26;
+			rect20.x = 38;
+			pinChipRed.pixelInset = rect20;
 			Rect rect22 = pinChipGreen.pixelInset;
-			float x12;
-			rect22.x = (x12 = num12);
-			Rect rect23;
-			pinChipGreen.pixelInset = (rect23 = rect22);
-			int num13 = 0x26;
+			rect22.x = 38;
+			pinChipGreen.pixelInset = rect22;
 			Rect rect24 = pinChipPurple.pixelInset;
-			float x13;
-			rect24.x = (x13 = num13);
-			Rect rect25;
-			pinChipPurple.pixelInset = (rect25 = rect24);
+			rect24.x = 38;
+			pinChipPurple.pixelInset = rect24;
 			btnUndo.SetActiveRecursively (false);
 			viewPopup.SetActiveRecursively (false);
 			settingsPopup.SetActiveRecursively (false);
@@ -604,21 +562,15 @@ public class masterScript : MonoBehaviour
 			backMaterial.mainTexture = darkTexture;
 			if (init.retinaDisplay)
 			{
-				int num = -490;
 				Rect pixelInset = bkndSelOrngDot.pixelInset;
-				float x;
-				pixelInset.x = (x = num);
-				Rect rect;
-				bkndSelOrngDot.pixelInset = (rect = pixelInset);
+				pixelInset.x = -490;
+				bkndSelOrngDot.pixelInset = pixelInset;
 			}
 			else
 			{
-				int num1 = -238;
 				Rect rect1 = bkndSelOrngDot.pixelInset;
-				float x1;
-				rect1.x = (x1 = num1);
-				Rect rect2;
-				bkndSelOrngDot.pixelInset = (rect2 = rect1);
+				rect1.x = -238;
+				bkndSelOrngDot.pixelInset = rect1;
 			}
 			isDark = 0;
 		}
@@ -627,21 +579,15 @@ public class masterScript : MonoBehaviour
 			backMaterial.mainTexture = lightTexture;
 			if (init.retinaDisplay)
 			{
-				int num2 = -242;
 				Rect rect3 = bkndSelOrngDot.pixelInset;
-				float x2;
-				rect3.x = (x2 = num2);
-				Rect rect4;
-				bkndSelOrngDot.pixelInset = (rect4 = rect3);
+				rect3.x = -242;
+				bkndSelOrngDot.pixelInset = rect3;
 			}
 			else
 			{
-				int num3 = -115;
 				Rect rect5 = bkndSelOrngDot.pixelInset;
-				float x3;
-				rect5.x = (x3 = num3);
-				Rect rect6;
-				bkndSelOrngDot.pixelInset = (rect6 = rect5);
+				rect5.x = -115;
+				bkndSelOrngDot.pixelInset = rect5;
 			}
 			isDark = 1;
 		}
@@ -881,12 +827,9 @@ public class masterScript : MonoBehaviour
 						popupsLeft.enabled = true;
 						popupsRight.enabled = true;
 						deleteBtns.enabled = true;
-						int num5 = 0;
 						Color color = deleteBtns.color;
-						float a;
-						color.a = (a = num5);
-						Color color1;
-						deleteBtns.color = (color1 = color);
+						color.a = 0;
+						deleteBtns.color = color;
 						this.labels.Add (labels);
 						labels.enabled = true;
 					}
@@ -1215,25 +1158,19 @@ public class masterScript : MonoBehaviour
 					tempPopL.pixelInset = new Rect(screenPosition.x-boundsX, screenPosition.y+4, boundsX, tempPopL.pixelInset.height);
 					float zPosL = -Vector3.Distance(transform.position,pinList[i].transform.position);
 					Vector3 positionTempL = tempPopL.transform.position;
-					float z;
-					positionTempL.z = (z = zPosL);
-					Vector3 position;
-					tempPopL.transform.position = (position = positionTempL);
+					positionTempL.z = zPosL;
+					tempPopL.transform.position = positionTempL;
 					tempPopR.pixelInset = new Rect(screenPosition.x, screenPosition.y+4, boundsX, tempPopL.pixelInset.height);
 					float zPosR = -Vector3.Distance(transform.position,pinList[i].transform.position);
 					Vector3 positionTempR = tempPopR.transform.position;
-					float z1;
-					positionTempR.z = (z1 = zPosR);
-					Vector3 position1;
-					tempPopR.transform.position = (position1 = positionTempR);
+					positionTempR.z = zPosR;
+					tempPopR.transform.position = positionTempR;
 					
 					labelTempText.guiText.pixelOffset = new Vector2(screenPosition.x, screenPosition.y+boundsY);
 					float zPosText = -Vector3.Distance(transform.position,pinList[i].transform.position)+0.001f;
 					Vector3 positionTempText = labelTempText.transform.position;
-					float z2;
-					positionTempText.z = (z2 = zPosText);
-					Vector3 position2;
-					labelTempText.transform.position = (position2 = positionTempText);
+					positionTempText.z = zPosText;
+					labelTempText.transform.position = positionTempText;
 					
 					if(!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(deleteList, null))
 					{
@@ -1245,10 +1182,8 @@ public class masterScript : MonoBehaviour
 	
 						float zPosDel = -Vector3.Distance(transform.position,pinList[i].transform.position)+0.001f;
 						Vector3 positionTempDel = tempDelete.transform.position;
-						float z3;
-						positionTempDel.z = (z3 = zPosDel);
-						Vector3 position3;
-						tempDelete.transform.position = (position3 = positionTempDel);
+						positionTempDel.z = zPosDel;
+						tempDelete.transform.position = positionTempDel;
 					}
 	
 					if(rHit.Length>0){
@@ -1342,12 +1277,9 @@ public class masterScript : MonoBehaviour
 				popupsRight[currentPin - 1].enabled = true;
 				deleteBtns[currentPin - 1].enabled = true;
 				
-				float a = 0.5f;
 				Color color = deleteBtns[currentPin - 1].color;
-				float a1;
-				color.a = (a1 = a);
-				Color color1;
-				deleteBtns[currentPin - 1].color = (color1 = color);
+				color.a = 0.5f;
+				deleteBtns[currentPin - 1].color = color;
 				Hashtable levelScaleUp;
 				GameObject gameObject = deleteBtns[currentPin - 1].gameObject;
 				Hashtable hashtable = new Hashtable();
@@ -1698,12 +1630,9 @@ public class masterScript : MonoBehaviour
 		popupsLeft.enabled = true;
 		popupsRight.enabled = true;
 		deleteBtns.enabled = true;
-		int num = 0;
 		Color color = deleteBtns.color;
-		float a;
-		color.a = (a = num);
-		Color color1;
-		deleteBtns.color = (color1 = color);
+		color.a = 0;
+		deleteBtns.color = color;
 		
 		this.labels.Add (labels);
 		labels.enabled = true;
@@ -1906,72 +1835,48 @@ public class masterScript : MonoBehaviour
 			{
 				btnPenSelGUITex.texture = btnPenSelRedTex;
 				btnPenSelGUITexRetina.texture = btnPenSelRedTexRetina;
-				int num = -265;
 				Rect pixelInset = penDot.pixelInset;
-				float x;
-				pixelInset.x = (x = num);
-				Rect rect;
-				penDot.pixelInset = (rect = pixelInset);
-				int num1 = -542;
+				pixelInset.x = -265;
+				penDot.pixelInset = pixelInset;
 				Rect rect1 = penDotRetina.pixelInset;
-				float x1;
-				rect1.x = (x1 = num1);
-				Rect rect2;
-				penDotRetina.pixelInset = (rect2 = rect1);
+				rect1.x = -542;
+				penDotRetina.pixelInset = rect1;
 				currentPenColor = "red";
 			}
 			else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(thisColor, "green"))
 			{
 				btnPenSelGUITex.texture = btnPenSelGreenTex;
 				btnPenSelGUITexRetina.texture = btnPenSelGreenTexRetina;
-				int num2 = -206;
 				Rect rect3 = penDot.pixelInset;
-				float x2;
-				rect3.x = (x2 = num2);
-				Rect rect4;
-				penDot.pixelInset = (rect4 = rect3);
-				int num3 = -423;
+				rect3.x = -206;
+				penDot.pixelInset = rect3;
 				Rect rect5 = penDotRetina.pixelInset;
-				float x3;
-				rect5.x = (x3 = num3);
-				Rect rect6;
-				penDotRetina.pixelInset = (rect6 = rect5);
+				rect5.x = -423;
+				penDotRetina.pixelInset = rect5;
 				currentPenColor = "green";
 			}
 			else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(thisColor, "blue"))
 			{
 				btnPenSelGUITex.texture = btnPenSelBlueTex;
 				btnPenSelGUITexRetina.texture = btnPenSelBlueTexRetina;
-				int num4 = -146;
 				Rect rect7 = penDot.pixelInset;
-				float x4;
-				rect7.x = (x4 = num4);
-				Rect rect8;
-				penDot.pixelInset = (rect8 = rect7);
-				int num5 = -304;
+				rect7.x = -146;
+				penDot.pixelInset = rect7;
 				Rect rect9 = penDotRetina.pixelInset;
-				float x5;
-				rect9.x = (x5 = num5);
-				Rect rect10;
-				penDotRetina.pixelInset = (rect10 = rect9);
+				rect9.x = -304;
+				penDotRetina.pixelInset = rect9;
 				currentPenColor = "blue";
 			}
 			else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(thisColor, "black"))
 			{
 				btnPenSelGUITex.texture = btnPenSelBlackTex;
 				btnPenSelGUITexRetina.texture = btnPenSelBlackTexRetina;
-				int num6 = -86;
 				Rect rect11 = penDot.pixelInset;
-				float x6;
-				rect11.x = (x6 = num6);
-				Rect rect12;
-				penDot.pixelInset = (rect12 = rect11);
-				int num7 = -184;
+				rect11.x = -86;
+				penDot.pixelInset = rect11;
 				Rect rect13 = penDotRetina.pixelInset;
-				float x7;
-				rect13.x = (x7 = num7);
-				Rect rect14;
-				penDotRetina.pixelInset = (rect14 = rect13);
+				rect13.x = -184;
+				penDotRetina.pixelInset = rect13;
 				currentPenColor = "black";
 			}
 		}
@@ -1979,36 +1884,24 @@ public class masterScript : MonoBehaviour
 		{
 			btnPinSelGUITex.texture = btnPinSelPurpleTex;
 			btnPinSelGUITexRetina.texture = btnPinSelPurpleTexRetina;
-			int num8 = -235;
 			Rect rect15 = pinDot.pixelInset;
-			float x8;
-			rect15.x = (x8 = num8);
-			Rect rect16;
-			pinDot.pixelInset = (rect16 = rect15);
-			int num9 = -483;
+			rect15.x = -235;
+			pinDot.pixelInset = rect15;
 			Rect rect17 = pinDotRetina.pixelInset;
-			float x9;
-			rect17.x = (x9 = num9);
-			Rect rect18;
-			pinDotRetina.pixelInset = (rect18 = rect17);
+			rect17.x = -483;
+			pinDotRetina.pixelInset = rect17;
 			currentPinColor = "purple";
 		}
 		else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(thisColor, "orange"))
 		{
 			btnPinSelGUITex.texture = btnPinSelOrangeTex;
 			btnPinSelGUITexRetina.texture = btnPinSelOrangeTexRetina;
-			int num10 = -176;
 			Rect rect19 = pinDot.pixelInset;
-			float x10;
-			rect19.x = (x10 = num10);
-			Rect rect20;
-			pinDot.pixelInset = (rect20 = rect19);
-			int num11 = -364;
+			rect19.x = -176;
+			pinDot.pixelInset = rect19;
 			Rect rect21 = pinDotRetina.pixelInset;
-			float x11;
-			rect21.x = (x11 = num11);
-			Rect rect22;
-			pinDotRetina.pixelInset = (rect22 = rect21);
+			rect21.x = -364;
+			pinDotRetina.pixelInset = rect21;
 			
 			currentPinColor = "orange";
 		}
@@ -2016,18 +1909,12 @@ public class masterScript : MonoBehaviour
 		{
 			btnPinSelGUITex.texture = btnPinSelTealTex;
 			btnPinSelGUITexRetina.texture = btnPinSelTealTexRetina;
-			int num12 = -116;
 			Rect rect23 = pinDot.pixelInset;
-			float x12;
-			rect23.x = (x12 = num12);
-			Rect rect24;
-			pinDot.pixelInset = (rect24 = rect23);
-			int num13 = -244;
+			rect23.x = -116;
+			pinDot.pixelInset = rect23;
 			Rect rect25 = pinDotRetina.pixelInset;
-			float x13;
-			rect25.x = (x13 = num13);
-			Rect rect26;
-			pinDotRetina.pixelInset = (rect26 = rect25);
+			rect25.x = -244;
+			pinDotRetina.pixelInset = rect25;
 			currentPinColor = "teal";
 		}
 	}
