@@ -255,7 +255,6 @@ public class masterScript : MonoBehaviour
 
     public virtual void Start()
 	{
-		bool dw = true;
 		justomic = Justomics.Initialize ("YOUR_APP_ID", "YOUR_ACCOUNT_ID", "http://analytics.example/PHP/justomic.php?");
 		justomic.View ();
 		
@@ -278,7 +277,7 @@ public class masterScript : MonoBehaviour
 		showingTextEdit = false;
 		saveMenuBlocker.gameObject.SetActiveRecursively(false);
 		
-		if (init.retinaDisplay == dw)
+		if (init.retinaDisplay)
 		{
 			GUI2048.SetActiveRecursively (true);
 			GUI1024.SetActiveRecursively (false);
@@ -504,7 +503,7 @@ public class masterScript : MonoBehaviour
 		if (isoPopup.active)
 			ClickedOnLogoBtn ();
 		
-		if (showingSaveMenu == true)
+		if (showingSaveMenu)
 		{
 			if (init.retinaDisplay)
 			{
@@ -877,7 +876,7 @@ public class masterScript : MonoBehaviour
 				ClickedOnUndo ();
 		
 		if (Input.GetMouseButtonDown (0) || Input.GetMouseButtonDown (1) || Input.GetMouseButtonDown (2))
-			if (showTextArea == true)
+			if (showTextArea)
 				enterBtn ();
 		
 		if (Screen.fullScreen && !loggedRes)
@@ -1119,7 +1118,6 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void UpdatePinPopups(List<GameObject> pinList, List<GUITexture> popLeftList, List<GUITexture> popRightList, List<GUIText> labelList, List<GUITexture> deleteList)
 	{
-		bool ca = true;
 		RaycastHit[] rHit = null;
 		GUIText labelTempText = null;
 		GUITexture tempPopL = null;
@@ -1141,7 +1139,7 @@ public class masterScript : MonoBehaviour
 				if(!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(deleteList, null))
 				    tempDelete = deleteList[i];
 				
-				if(tempPopL != null  && tempPopL.enabled == ca) {
+				if(tempPopL != null  && tempPopL.enabled) {
 					rekt = labelTempText.guiText.GetScreenRect();
 	
 					if(init.retinaDisplay) {
@@ -1266,12 +1264,11 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void ClickedOnPinObject()
 	{
-		bool o = true;
 		int currentPin = init.currentPin.GetComponent<clickOnPinObject>().thisPinNum;
 		
 		if (init.currentPinType == "customFull")
 		{
-			if (popupsLeft[currentPin - 1].enabled != o)
+			if (!popupsLeft[currentPin - 1].enabled)
 			{
 				popupsLeft[currentPin - 1].enabled = true;
 				popupsRight[currentPin - 1].enabled = true;
@@ -1307,7 +1304,7 @@ public class masterScript : MonoBehaviour
 		}
 		else if (init.currentPinType == "defaultFull")
 		{
-			if (popupsLeftDefault[currentPin - 1].enabled != o)
+			if (!popupsLeftDefault[currentPin - 1].enabled)
 			{
 				popupsLeftDefault[currentPin - 1].enabled = true;
 				popupsRightDefault[currentPin - 1].enabled = true;
@@ -1346,7 +1343,6 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void CheckForMouseDown()
 	{
-		bool k = true;
 		Ray mouseRay = Camera.main.ScreenPointToRay (Input.mousePosition);
 		RaycastHit rayCastHit = default(RaycastHit);
 		float penThickness = default(float);
@@ -1362,7 +1358,7 @@ public class masterScript : MonoBehaviour
 			
 			if (Physics.Raycast(mouseRay, out rayCastHit, 100))
 			{
-				if (init.clickedOnSkull == k)
+				if (init.clickedOnSkull)
 				{
 					if (init.mode == "pin")
 					{
@@ -1376,7 +1372,7 @@ public class masterScript : MonoBehaviour
 		
 		if (Input.GetMouseButtonUp(0) && Physics.Raycast(mouseRay, out rayCastHit, 100))
 		{
-			if (init.clickedOnPin == k)
+			if (init.clickedOnPin)
 			{
 				ClickedOnPinObject ();
 			}
@@ -1384,9 +1380,9 @@ public class masterScript : MonoBehaviour
 		
 		if (Input.GetMouseButton (0) && init.mode == "pen")
 		{
-			if (init.clickedOnSkull == k)
+			if (init.clickedOnSkull)
 			{
-				if (labelFlag == k)
+				if (labelFlag)
 				{
 					DisablePinColliders ();
 				}
@@ -1440,8 +1436,7 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void DisablePinColliders()
 	{
-		bool d = true;
-		if (pinColliderFlag == d)
+		if (pinColliderFlag)
 		{
 			int i = 0;
 			BoxCollider pinCollider;
@@ -1964,8 +1959,7 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void ClickedOnLabelBtn()
 	{
-		bool a = true;
-		if (labelFlag == a)
+		if (labelFlag)
 		{
 			defaultPinsMaster.SetActiveRecursively (false);
 			btnLabelSel.SetActiveRecursively (false);
@@ -1990,9 +1984,8 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void UpdatePins()
 	{
-		bool a = true;
 		defaultPinsMaster.SetActiveRecursively (false);
-		if (labelFlag == a)
+		if (labelFlag)
 		{
 			if (currentModelView == 1 || currentModelView == 2)
 				pinsComplete.SetActiveRecursively (true);
@@ -2009,19 +2002,18 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void ClickedOnViewBtn()
 	{
-		bool a = true;
 		if (showingSaveMenu)
 			ClickedOnSaveMenu ();
 	
 		if (init.retinaDisplay)
 		{
-			if (viewPopupRetina.active != a)
+			if (!viewPopupRetina.active)
 				viewPopupRetina.SetActiveRecursively (true);
 			else
 				viewPopupRetina.SetActiveRecursively (false);
 		} else
 		{
-			if (viewPopup.active != a)
+			if (!viewPopup.active)
 			{
 				viewPopup.SetActiveRecursively (true);
 				Debug.Log ("Opened View Menu");
@@ -2033,18 +2025,17 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void ClickedOnSettingsBtn()
 	{
-		bool a = true;
 		if (showingSaveMenu)
 			ClickedOnSaveMenu ();
 	
 		if (init.retinaDisplay) {
 		
-			if (settingsPopupRetina.active != a)
+			if (!settingsPopupRetina.active)
 				settingsPopupRetina.SetActiveRecursively(true);
 			else
 				settingsPopupRetina.SetActiveRecursively(false);
 		} else {
-			if (settingsPopup.active != a)
+			if (!settingsPopup.active)
 			{
 				settingsPopup.SetActiveRecursively (true);
 				Debug.Log ("Opened Setting Menu");
@@ -2056,18 +2047,17 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void ClickedOnLogoBtn()
 	{
-		bool a = true;
 		if (showingSaveMenu)
 			ClickedOnSaveMenu ();
 		
 		
 		if (init.retinaDisplay) {
-			if (isoPopupRetina.active != a)
+			if (!isoPopupRetina.active)
 				isoPopupRetina.SetActiveRecursively(true);
 			else
 				isoPopupRetina.SetActiveRecursively(false);
 		} else {
-			if (isoPopup.active != a)
+			if (!isoPopup.active)
 			{
 				isoPopup.SetActiveRecursively (true);
 				Debug.Log ("Opened About Bluepeak Media");
