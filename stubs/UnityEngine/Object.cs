@@ -193,11 +193,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
 		internal Component Copy()
 		{
 			Component copy = (Component)MemberwiseClone();

@@ -16,8 +16,4 @@ public class ButtonRollover : MonoBehaviour
 	{
 		guiTexture.color = normalColor;
 	}
-
-	public ButtonRollover()
-	{
-	}
-} // class ButtonRollover
+}

@@ -10,8 +10,4 @@ public class clickOnPinObject : MonoBehaviour
 	{
 		thisPinNum = num;
 	}
-
-	public clickOnPinObject()
-	{
-	}
-} // class clickOnPinObject
+}

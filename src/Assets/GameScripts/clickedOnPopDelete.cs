@@ -15,8 +15,4 @@ public class clickedOnPopDelete : MonoBehaviour
 	{
 		Camera.mainCamera.GetComponent<masterScript>().ClickedOnPopDelete (thisPinNum - 1);
 	}
-
-	public clickedOnPopDelete()
-	{
-	}
-} // class clickedOnPopDelete
+}

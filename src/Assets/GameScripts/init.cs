@@ -13,7 +13,7 @@ public class init : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		retinaDisplay = Screen.width > 0x400;
+		retinaDisplay = Screen.width > 1024;
 		mode = "rotate";
 		clickedOnSkull = false;
 		clickedOnPin = false;
@@ -23,7 +23,7 @@ public class init : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown (0))
 		{
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			clickedOnSkull = false;
 			clickedOnPin = false;
 			if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, 100))
@@ -42,8 +42,4 @@ public class init : MonoBehaviour
 			}
 		}
 	}
-
-	public init()
-	{
-	}
-} // class init
+}

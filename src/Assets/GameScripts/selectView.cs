@@ -393,9 +393,4 @@ public class selectView : MonoBehaviour
         position.x = x;
         target.transform.position = position;
     }
-
-
-    public selectView()
-    {
-    }
-} // class selectView
+}

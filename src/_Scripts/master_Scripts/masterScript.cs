@@ -385,7 +385,7 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		if (Screen.width > 0x400)
+		if (Screen.width > 1024)
 		{
 			saveBtn = saveBtnRetina;
 			loadBtn = loadBtnRetina;
@@ -402,8 +402,8 @@ public class masterScript : MonoBehaviour
 		}
    
    
-		viewsInstance = (selectView)viewsInstanceObj.GetComponent(typeof(selectView));
-		viewsInstanceRetina = (selectView)viewsInstanceObjRetina.GetComponent(typeof(selectView));
+		viewsInstance = viewsInstanceObj.GetComponent<selectView>();
+		viewsInstanceRetina = viewsInstanceObjRetina.GetComponent<selectView>();
 		
 		isLoading = true;
 		isSaving = false;
@@ -1705,19 +1705,18 @@ public class masterScript : MonoBehaviour
 	
 	public virtual void SlideChip(GUITexture chip, GUITexture chipRetina, int place, string onupdate)
 	{
-		int num = 0x26;
+		int startX = 38;
 		if (init.retinaDisplay)
 		{
 			chip = chipRetina;
-			num = 0x4c;
+			startX = 76;
 		}
-		Hashtable levelScaleUp;
 		Hashtable hashtable = new Hashtable();
-		((System.Collections.Hashtable)hashtable).Add ("from", new Vector2 (chip.pixelInset.x, chip.pixelInset.y));
-		((System.Collections.Hashtable)hashtable).Add ("to", new Vector2 (num + place * chip.pixelInset.width, chip.pixelInset.y));
-		((System.Collections.Hashtable)hashtable).Add ("time", 0.25f);
-		((System.Collections.Hashtable)hashtable).Add ("onupdate", onupdate);
-		iTween.ValueTo(gameObject, levelScaleUp = hashtable);
+		hashtable.Add ("from", new Vector2 (chip.pixelInset.x, chip.pixelInset.y));
+		hashtable.Add ("to", new Vector2 (startX + place * chip.pixelInset.width, chip.pixelInset.y));
+		hashtable.Add ("time", 0.25f);
+		hashtable.Add ("onupdate", onupdate);
+		iTween.ValueTo(gameObject, hashtable);
 	}
 	
 	public virtual void AnimateRedPenPixelInset(Vector2 pixelInset)
@@ -2074,10 +2073,4 @@ public class masterScript : MonoBehaviour
 		skullRight.SetActiveRecursively (true);
 		skullTrans.SetActiveRecursively (true);
 	}
-
-    public virtual void Main()
-	{
-	}
-	
-	
 }
