@@ -6,7 +6,7 @@ using Xunit;
 public class PinTests : AppTest
 {
 	[Fact]
-	public void J11_PinModeSlidesThePinChipsOutAndThePenChipsBack()
+	public void PinModeSlidesThePinChipsOutAndThePenChipsBack()
 	{
 		Start();
 		Run("send ClickedOnPen", "send ClickedOnPin", "wait 1");
@@ -26,7 +26,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J12_PinColourSetsButtonDotAndTheNextPinsTexture()
+	public void PinColourSetsButtonDotAndTheNextPinsTexture()
 	{
 		Start();
 		Drop("450 420", "Frontal bone");
@@ -39,7 +39,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J13_DropAndNameAPin()
+	public void DropAndNameAPin()
 	{
 		Start();
 		Run("send ClickedOnPin", "click 560 420");
@@ -56,7 +56,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J14_ClickingAPinTogglesItsLabel()
+	public void ClickingAPinTogglesItsLabel()
 	{
 		Start();
 		Drop("560 420", "Nasal bone");
@@ -74,7 +74,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J15_DeleteButtonRemovesThatPin()
+	public void DeleteButtonRemovesThatPin()
 	{
 		Start();
 		Drop("450 420", "Frontal bone");
@@ -90,7 +90,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J15_AfterDeletingTheFirstPinTheSecondStillToggles()
+	public void AfterDeletingTheFirstPinTheSecondStillToggles()
 	{
 		Start();
 		Drop("450 420", "Frontal bone");
@@ -102,7 +102,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J15_AfterDeletingAPinDrawingWithLabelsOnStillWorks()
+	public void AfterDeletingAPinDrawingWithLabelsOnStillWorks()
 	{
 		Start();
 		Drop("450 420", "Frontal bone");
@@ -116,7 +116,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J16_OnePinClearsAtOnce()
+	public void OnePinClearsAtOnce()
 	{
 		Start();
 		Drop("450 420", "Frontal bone");
@@ -126,7 +126,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J16_MorePinsAskFirst()
+	public void MorePinsAskFirst()
 	{
 		Start();
 		Drop("450 420", "Frontal bone");
@@ -141,7 +141,7 @@ public class PinTests : AppTest
 	}
 
 	[Fact]
-	public void J18_LabelsFollowTheirPinsAndFadeBehindTheSkull()
+	public void LabelsFollowTheirPinsAndFadeBehindTheSkull()
 	{
 		Start();
 		Drop("560 420", "Nasal bone");

@@ -22,7 +22,7 @@ public class SaveTests : AppTest
 	}
 
 	[Fact]
-	public void J19_SaveMenuButtonsToggle()
+	public void SaveMenuButtonsToggle()
 	{
 		Start();
 		Run("send ClickedOnSaveMenu");
@@ -32,7 +32,7 @@ public class SaveTests : AppTest
 	}
 
 	[Fact]
-	public void J20_SaveStoresViewLinesAndPinsAndNamesTheSlot()
+	public void SaveStoresViewLinesAndPinsAndNamesTheSlot()
 	{
 		Start();
 		Work();
@@ -50,7 +50,7 @@ public class SaveTests : AppTest
 	}
 
 	[Fact]
-	public void J21_LoadBringsBackTheSavedWork()
+	public void LoadBringsBackTheSavedWork()
 	{
 		Start();
 		Work();
@@ -69,7 +69,7 @@ public class SaveTests : AppTest
 	}
 
 	[Fact]
-	public void J21_LoadingTheSameSlotAgainAddsNoCopies()
+	public void LoadingTheSameSlotAgainAddsNoCopies()
 	{
 		Start();
 		Work();
@@ -82,7 +82,7 @@ public class SaveTests : AppTest
 	}
 
 	[Fact]
-	public void J21_AnEmptySlotGivesView1()
+	public void AnEmptySlotGivesView1()
 	{
 		Start();
 		Run("send ClickedOnViewBtn", "tap View 7");
@@ -92,7 +92,7 @@ public class SaveTests : AppTest
 	}
 
 	[Fact]
-	public void J20_SavingPassesOverADeletedPin()
+	public void SavingPassesOverADeletedPin()
 	{
 		Start();
 		Run("send ClickedOnPin", "click 450 420", "type Frontal bone", "done");

@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests : AppTest
 {
 	[Fact]
-	public void J1_FreshStartShowsTheGuiAndEmptySlots()
+	public void FreshStartShowsTheGuiAndEmptySlots()
 	{
 		Start();
 		Assert.True(m.GUI1024.active);
@@ -19,7 +19,7 @@ public class StartTests : AppTest
 	}
 
 	[Fact]
-	public void J1_StartBringsBackTheSavedNamesBackgroundAndAutosave()
+	public void StartBringsBackTheSavedNamesBackgroundAndAutosave()
 	{
 		Start();
 		Run("send ClickedOnViewBtn", "tap View 4", "send ClickedOnPen", "drag 450 400 600 420", "send ClickedOnPin", "click 460 420", "type Nasal bone", "done", "send ClickedOnSettingsBtn", "tap Light");
@@ -37,7 +37,7 @@ public class StartTests : AppTest
 	}
 
 	[Fact]
-	public void J2_RetinaScreenUsesTheRetinaGui()
+	public void RetinaScreenUsesTheRetinaGui()
 	{
 		Start(2048);
 		Assert.True(m.GUI2048.active);
@@ -54,7 +54,7 @@ public class StartTests : AppTest
 	}
 
 	[Fact]
-	public void J22_PauseStoresTheWorkAndClosesTheKeyboard()
+	public void PauseStoresTheWorkAndClosesTheKeyboard()
 	{
 		Start();
 		Run("send ClickedOnPen", "drag 450 400 600 420", "send ClickedOnPin", "click 560 300", "pause");

@@ -5,7 +5,7 @@ using Xunit;
 public class ViewTests : AppTest
 {
 	[Fact]
-	public void J3_ChoosingAViewShowsThatModelItsCollidersMaterialsAndPins()
+	public void ChoosingAViewShowsThatModelItsCollidersMaterialsAndPins()
 	{
 		Start();
 		Run("send ClickedOnLabelBtn", "send ClickedOnViewBtn", "tap View 6");
@@ -24,7 +24,7 @@ public class ViewTests : AppTest
 	}
 
 	[Fact]
-	public void J4_MenusToggleAndCloseTheSaveMenu()
+	public void MenusToggleAndCloseTheSaveMenu()
 	{
 		Start();
 		Run("send ClickedOnViewBtn", "send ClickedOnLogoBtn");
@@ -37,7 +37,7 @@ public class ViewTests : AppTest
 	}
 
 	[Fact]
-	public void J5_BackgroundChoiceShowsAndLastsARestart()
+	public void BackgroundChoiceShowsAndLastsARestart()
 	{
 		Start();
 		Run("send ClickedOnSettingsBtn", "tap Light");
@@ -52,7 +52,7 @@ public class ViewTests : AppTest
 	}
 
 	[Fact]
-	public void J17_AnatomyLabelsShowTheViewsPinsAndFeatureMaterials()
+	public void AnatomyLabelsShowTheViewsPinsAndFeatureMaterials()
 	{
 		Start();
 		Run("send ClickedOnLabelBtn");
