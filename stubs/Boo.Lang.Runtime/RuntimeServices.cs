@@ -1,5 +1,5 @@
 // Stand-in for the UnityScript runtime (Boo.Lang.Runtime.RuntimeServices): the conversions that the
-// decompiled scripts call.
+// scripts call.
 using System;
 
 namespace Boo.Lang.Runtime
