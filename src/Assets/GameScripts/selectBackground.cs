@@ -4,6 +4,7 @@ using System;
 public class selectBackground : UnityEngine.MonoBehaviour
 {
     public bool isDark;
+
     public virtual void OnMouseDown()
     {
         UnityEngine.Camera.mainCamera.GetComponent<masterScript>().SelectBackColor(isDark);
